@@ -121,7 +121,7 @@ namespace WMIAutoTest
 			this.radioButton_eSetting.Name = "radioButton_eSetting";
 			this.radioButton_eSetting.Size = new System.Drawing.Size(232, 24);
 			this.radioButton_eSetting.TabIndex = 5;
-			this.radioButton_eSetting.Text = "eSetting & eRecovery (optional)";
+			this.radioButton_eSetting.Text = "eSetting && eRecovery (optional)";
 			// 
 			// label1
 			// 

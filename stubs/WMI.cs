@@ -1,0 +1,54 @@
+// A plain stand-in for the notebook's ACPI BIOS as seen through Windows WMI, which this machine
+// lacks. WMI_DEVICES names, separated by spaces, the devices and settings the simulated notebook
+// has (all of them when it is unset; none means a BIOS with no WMI interface).
+using System;
+
+namespace WMIAutoTest
+{
+	public struct WMI
+	{
+		public const int WLAN = 1;
+		public const int BT = 2;
+		public const int LCD = 4;
+		public const int _3G = 8;
+		public const int LAN = 16;
+		public const int MONITOR = 32;
+		public const int VGA = 64;
+		public const int GSENSOR = 128;
+		public const int BOOT = 256;
+		public const int D2D = 512;
+
+		private int devices;
+
+		/// <summary>
+		/// Parses a list of device words into their bits; all of them when the list is unset.
+		/// </summary>
+		private static int Devices(string words)
+		{
+			string[] names = { "WLAN", "BT", "LCD", "3G", "LAN", "MONITOR", "VGA", "GSENSOR", "BOOT", "D2D" };
+			int mask = 0;
+			for(int i = 0; i < names.Length; i++)
+			{
+				if(words == null || Array.IndexOf(words.Split(' '), names[i]) >= 0)
+				{
+					mask |= 1 << i;
+				}
+			}
+			return mask;
+		}
+
+		/// <summary>
+		/// Returns 1 when the BIOS's WMI interface answers, else 0.
+		/// </summary>
+		public int Connect()
+		{
+			devices = Devices(Environment.GetEnvironmentVariable("WMI_DEVICES"));
+			return devices != 0 ? 1 : 0;
+		}
+
+		public int IsSupported(int device)
+		{
+			return (devices & device) != 0 ? 1 : 0;
+		}
+	}
+}
