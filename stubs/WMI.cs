@@ -1,6 +1,8 @@
 // A plain stand-in for the notebook's ACPI BIOS as seen through Windows WMI, which this machine
 // lacks. WMI_DEVICES names, separated by spaces, the devices and settings the simulated notebook
-// has (all of them when it is unset; none means a BIOS with no WMI interface).
+// has (all of them when it is unset; none means a BIOS with no WMI interface). WMI_SILENT names
+// those whose events are not raised, as on a BIOS that misses
+// the spec. An enabled event is raised at once, standing for the tester's action.
 using System;
 
 namespace WMIAutoTest
@@ -19,6 +21,8 @@ namespace WMIAutoTest
 		public const int D2D = 512;
 
 		private int devices;
+		private int silent;
+		private int raised;
 
 		/// <summary>
 		/// Parses a list of device words into their bits; all of them when the list is unset.
@@ -43,12 +47,36 @@ namespace WMIAutoTest
 		public int Connect()
 		{
 			devices = Devices(Environment.GetEnvironmentVariable("WMI_DEVICES"));
+			silent = Devices(Environment.GetEnvironmentVariable("WMI_SILENT") ?? "");
 			return devices != 0 ? 1 : 0;
 		}
 
 		public int IsSupported(int device)
 		{
 			return (devices & device) != 0 ? 1 : 0;
+		}
+
+		private int Works(int device)
+		{
+			return (devices & device & ~silent) != 0 ? 1 : 0;
+		}
+
+		public void EnableEvent(int device)
+		{
+			if(Works(device) == 1)
+			{
+				raised |= device;
+			}
+		}
+
+		/// <summary>
+		/// Returns the next raised event and takes it, 0 when none is left.
+		/// </summary>
+		public int GetEvent()
+		{
+			int next = raised & -raised;
+			raised &= ~next;
+			return next;
 		}
 	}
 }

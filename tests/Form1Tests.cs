@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -27,6 +29,27 @@ namespace WMIAutoTest.Tests
 			return form.Controls.Find(name, true)[0];
 		}
 
+		/// <summary>
+		/// Selects a test, presses Start as the tester does and pumps the message loop until the
+		/// button is enabled again; returns the lines shown, after checking that the log holds them.
+		/// </summary>
+		private static string Run(Form1 form, string radioButton, string log)
+		{
+			((RadioButton)Find(form, radioButton)).Checked = true;
+			Button start = (Button)Find(form, "button_AutoTest");
+			start.PerformClick();
+			DateTime limit = DateTime.Now.AddSeconds(90);
+			while(!start.Enabled && DateTime.Now < limit)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.True(start.Enabled);
+			string shown = string.Concat(((ListBox)Find(form, "listBox_Result")).Items.Cast<string>());
+			Assert.Equal(shown, File.ReadAllText(log));
+			return shown;
+		}
+
 		[Fact]
 		public void StartFindsTheBIOS()
 		{
@@ -39,6 +62,23 @@ namespace WMIAutoTest.Tests
 			using(Form1 form = Open("NONE", null))
 			{
 				Assert.False(Find(form, "button_AutoTest").Enabled);
+			}
+		}
+
+		[Fact]
+		public void ePowerTestsEachEventOnItsTimer()
+		{
+			using(Form1 form = Open("WLAN LCD LAN MONITOR", "LAN"))
+			{
+				string shown = Run(form, "radioButton_ePower", "ePower.log");
+				Assert.Contains("WLAN event test: PASS\n", shown);
+				Assert.Contains("LCD (WMI) event test: PASS\n", shown);
+				Assert.Contains("LAN connect status event test: FAIL\n", shown);
+				Assert.Contains("Monitor event test: PASS\n", shown);
+				Assert.Contains("Bluetooth is not supported\n", shown);
+				Assert.Contains("3G is not supported\n", shown);
+				Assert.DoesNotContain("Bluetooth event", shown);
+				Assert.DoesNotContain("3G event", shown);
 			}
 		}
 	}
