@@ -176,20 +176,53 @@ namespace WMIAutoTest
 			timer[step].Start();
 		}
 
-		private void ePresentationAutoTest()
+		private unsafe void ePresentationAutoTest()
 		{
+			pfile_ePresentation = OpenLog("ePresentation.log");
+			VGAEventTestFlag = 0;
+			VGAEventTestStart = 1;
+			Timerflag = 1;
+			m_pWMI->EnableEvent(WMI.VGA);
+			ShowLine(pfile_ePresentation, "Please switch the display with its hotkey\n");
+			timer1.Start();
 		}
 
-		private void GraviSenseAutoTest()
+		private unsafe void GraviSenseAutoTest()
 		{
+			pfile_GraviSense = OpenLog("GraviSense.log");
+			GsensorEventTestFlag = 0;
+			GsensorEventTestStart = 1;
+			Timerflag = 2;
+			m_pWMI->EnableEvent(WMI.GSENSOR);
+			ShowLine(pfile_GraviSense, "Please tilt the notebook\n");
+			timer1.Start();
 		}
 
 		private void eSettingAutoTest()
 		{
 		}
 
-		private void timer1_Tick(object sender, System.EventArgs e)
+		/// <summary>
+		/// Ends the ePresentation test (Timerflag 1) or the GraviSense test (Timerflag 2).
+		/// </summary>
+		private unsafe void timer1_Tick(object sender, System.EventArgs e)
 		{
+			timer1.Stop();
+			ReadEvents();
+			if(Timerflag == 1)
+			{
+				ShowResult(pfile_ePresentation, "VGA event test", VGAEventTestFlag);
+				VGAEventTestStart = 0;
+				Timerflag = 0;
+				EndTest(pfile_ePresentation, "ePresentation auto test for WMI ends\n");
+			}
+			if(Timerflag == 2)
+			{
+				ShowResult(pfile_GraviSense, "G-sensor event test", GsensorEventTestFlag);
+				GsensorEventTestStart = 0;
+				Timerflag = 0;
+				EndTest(pfile_GraviSense, "GraviSense auto test for WMI ends\n");
+			}
 		}
 
 		private unsafe void WLAN_timer_Tick(object sender, System.EventArgs e)

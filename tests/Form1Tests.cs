@@ -81,5 +81,23 @@ namespace WMIAutoTest.Tests
 				Assert.DoesNotContain("3G event", shown);
 			}
 		}
+
+		[Fact]
+		public void ePresentationTestsTheVGAEvent()
+		{
+			using(Form1 form = Open(null, null))
+			{
+				Assert.Contains("VGA event test: PASS\n", Run(form, "radioButton_ePresentation", "ePresentation.log"));
+			}
+		}
+
+		[Fact]
+		public void GraviSenseTestsTheGsensorEvent()
+		{
+			using(Form1 form = Open(null, "GSENSOR"))
+			{
+				Assert.Contains("G-sensor event test: FAIL\n", Run(form, "radioButton_GraviSense", "GraviSense.log"));
+			}
+		}
 	}
 }
