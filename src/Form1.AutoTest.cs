@@ -198,8 +198,24 @@ namespace WMIAutoTest
 			timer1.Start();
 		}
 
-		private void eSettingAutoTest()
+		private unsafe void eSettingAutoTest()
 		{
+			pfile_eSetting = OpenLog("eSetting.log");
+			SettingTest(WMI.BOOT, "Boot sequence setting test");
+			SettingTest(WMI.D2D, "D2D Recovery setting test");
+			EndTest(pfile_eSetting, "eSetting & eRecovery auto test for WMI ends\n");
+		}
+
+		/// <summary>
+		/// Writes a different value into a BIOS setting, checks that it reads back, and writes
+		/// the first value back.
+		/// </summary>
+		private unsafe void SettingTest(int setting, string name)
+		{
+			int value = m_pWMI->GetSetting(setting);
+			m_pWMI->SetSetting(setting, value ^ 1);
+			ShowResult(pfile_eSetting, name, m_pWMI->GetSetting(setting) == (value ^ 1) ? 1 : 0);
+			m_pWMI->SetSetting(setting, value);
 		}
 
 		/// <summary>

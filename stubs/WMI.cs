@@ -1,7 +1,7 @@
 // A plain stand-in for the notebook's ACPI BIOS as seen through Windows WMI, which this machine
 // lacks. WMI_DEVICES names, separated by spaces, the devices and settings the simulated notebook
 // has (all of them when it is unset; none means a BIOS with no WMI interface). WMI_SILENT names
-// those whose events are not raised, as on a BIOS that misses
+// those whose events are not raised and whose settings do not stick, as on a BIOS that misses
 // the spec. An enabled event is raised at once, standing for the tester's action.
 using System;
 
@@ -23,6 +23,8 @@ namespace WMIAutoTest
 		private int devices;
 		private int silent;
 		private int raised;
+		private int boot;
+		private int d2d;
 
 		/// <summary>
 		/// Parses a list of device words into their bits; all of them when the list is unset.
@@ -77,6 +79,23 @@ namespace WMIAutoTest
 			int next = raised & -raised;
 			raised &= ~next;
 			return next;
+		}
+
+		public int GetSetting(int setting)
+		{
+			return setting == BOOT ? boot : d2d;
+		}
+
+		public void SetSetting(int setting, int value)
+		{
+			if(Works(setting) == 1 && setting == BOOT)
+			{
+				boot = value;
+			}
+			if(Works(setting) == 1 && setting == D2D)
+			{
+				d2d = value;
+			}
 		}
 	}
 }

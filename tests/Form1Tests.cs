@@ -99,5 +99,16 @@ namespace WMIAutoTest.Tests
 				Assert.Contains("G-sensor event test: FAIL\n", Run(form, "radioButton_GraviSense", "GraviSense.log"));
 			}
 		}
+
+		[Fact]
+		public void eSettingWritesAndReadsBackTheSettings()
+		{
+			using(Form1 form = Open(null, "D2D"))
+			{
+				string shown = Run(form, "radioButton_eSetting", "eSetting.log");
+				Assert.Contains("Boot sequence setting test: PASS\n", shown);
+				Assert.Contains("D2D Recovery setting test: FAIL\n", shown);
+			}
+		}
 	}
 }
