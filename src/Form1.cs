@@ -249,15 +249,13 @@ namespace WMIAutoTest
 		/// </summary>
 		private void button_AutoTest_Click(object sender, System.EventArgs e)
 		{
-			bool flag = true;
-			
 			//every time you click the button, you should clear the flag of eventMask
 			ePowerEventTestStart = 0;
 			VGAEventTestStart = 0;
 			GsensorEventTestStart = 0;
 
 			// 开始练习功能列表中的某一项功能
-			if(radioButton_ePower.Checked == flag)
+			if(radioButton_ePower.Checked)
 			{ 
 				// Disabled first, so a second click cannot start another run while this one is
 				// still going.
@@ -275,7 +273,7 @@ namespace WMIAutoTest
 				
 				ePowerAutoTest();
 			}
-			if(radioButton_ePresentation.Checked == flag)
+			if(radioButton_ePresentation.Checked)
 			{
 				button_AutoTest.Enabled = false;
 
@@ -284,7 +282,7 @@ namespace WMIAutoTest
 
 				ePresentationAutoTest();
 			}
-			if(radioButton_GraviSense.Checked == flag)
+			if(radioButton_GraviSense.Checked)
 			{
 				button_AutoTest.Enabled = false;
 
@@ -293,7 +291,7 @@ namespace WMIAutoTest
 				
 				GraviSenseAutoTest();
 			}
-			if(radioButton_eSetting.Checked == flag)
+			if(radioButton_eSetting.Checked)
 			{
 				button_AutoTest.Enabled = false;
 
